@@ -30,7 +30,7 @@ namespace Forms
             
             // Tables are checked against the bundled schema at startup, before any button can
             // query the game list.
-            using(SQL.SQLLite sql = SQLLite_GameDirectoryCreator.Instance.SQLLite())
+            using(Databases.SQL.SQLLite sql = SQLLite_GameDirectoryCreator.Instance.SQLLite())
             {
                 sql.Tables.Check(Resources.XML(@"Resources.tables.xml"));
             }
