@@ -21,6 +21,8 @@ namespace GameDirectoryCreator.Tests
         {
             public int LAID { get; set; }
             public string Title { get; set; }
+            public int? Year { get; set; }
+            public bool? Listed { get; set; }
         }
 
         static SQLLite Program()
@@ -91,9 +93,11 @@ namespace GameDirectoryCreator.Tests
             Games.Insert(Catalogue.Game(1, "A", "Alpha", "OCS"));
             Games.Insert(Catalogue.Game(2, "B", "Beta", "AGA"));
 
-            TitleRow first = (TitleRow)Program().Item("SELECT * FROM Games WHERE LAID=2", typeof(TitleRow));
+            TitleRow first = (TitleRow)Program().Item("SELECT *, 1 AS Listed FROM Games WHERE LAID=2", typeof(TitleRow));
             Assert.Equal(2, first.LAID);
             Assert.Equal("Beta", first.Title);
+            Assert.Equal(0, first.Year);
+            Assert.True(first.Listed);
             Assert.Equal(new[] { "1 Alpha", "2 Beta" }, Program().Items("SELECT * FROM Games ORDER BY LAID", typeof(TitleRow)).Cast<TitleRow>().Select(r => r.LAID + " " + r.Title));
             Assert.Null(Program().Item("SELECT * FROM Games WHERE LAID=3", typeof(TitleRow)));
         }
@@ -110,6 +114,10 @@ namespace GameDirectoryCreator.Tests
             Assert.Equal(1, sqllite.Update("Games", new List<Field>() { new Field("Title", "It's new", DataTypes.TEXT), new Field("Year", 1990, DataTypes.INTEGER) }, "LAID=1", "Hardware='AGA'"));
             Assert.Equal(new[] { "1 Alpha", "1 It's new", "2 Beta" }, sqllite.Items("SELECT * FROM Games ORDER BY LAID, Title", typeof(TitleRow)).Cast<TitleRow>().Select(r => r.LAID + " " + r.Title));
             Assert.Equal(1, sqllite.ExecuteScaler("SELECT Title FROM Games WHERE Year=1990"));
+            Assert.Equal(1, sqllite.Update("Games", new List<Field>() { new Field("Year", null, DataTypes.INTEGER) }, "LAID=1", "Hardware='AGA'"));
+            Assert.Equal(0, sqllite.ExecuteScaler("SELECT Title FROM Games WHERE Year=1990"));
+            Assert.Throws<System.Data.SQLite.SQLiteException>(() => sqllite.ExecuteScaler("SELECT Title FROM Game"));
+            Assert.Throws<System.Data.SQLite.SQLiteException>(() => sqllite.ExecuteNonQuery("DELETE FROM Game"));
 
             Assert.Equal(1, sqllite.Delete("Games", "LAID=1", "Hardware='OCS'"));
             Assert.Equal(0, sqllite.ExecuteScaler("SELECT Title FROM Games WHERE Hardware='OCS'"));
@@ -131,7 +139,7 @@ namespace GameDirectoryCreator.Tests
                 Assert.True(File.Exists(Path.Combine(folder, "keys.db")));
 
                 XmlDocument layout = new XmlDocument();
-                layout.LoadXml("<tables><table name=\"T\"><fields><Id primarykey=\"\">INTEGER</Id><Name>TEXT</Name></fields></table></tables>");
+                layout.LoadXml("<tables><table name=\"U\"><note /></table><table name=\"T\"><fields><Id primarykey=\"\">INTEGER</Id><Name>TEXT</Name></fields></table></tables>");
                 sqllite.Tables.Check(layout);
                 Assert.True(sqllite.Tables.Exists("T"));
                 sqllite.ExecuteNonQuery("INSERT INTO T (Name) VALUES ('kept')");
@@ -141,6 +149,21 @@ namespace GameDirectoryCreator.Tests
                 Assert.Equal(new[] { "Id INTEGER", "Name TEXT", "Score REAL" }, sqllite.Tables.Columns("T").Select(c => c.Name + " " + c.DataType));
                 Assert.Equal(1, sqllite.ExecuteScaler("SELECT Name FROM T WHERE Name='kept'"));
                 Assert.False(sqllite.Tables.Exists("Games"));
+
+                System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                try
+                {
+                    Assert.Equal(1, sqllite.Insert("T", new List<Field>() { new Field("Name", "comma", DataTypes.TEXT), new Field("Score", 1.5, DataTypes.REAL) }));
+                }
+                finally
+                {
+                    System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+                }
+                Assert.Equal(1, sqllite.ExecuteScaler("SELECT Name FROM T WHERE Score=1.5"));
+
+                layout.SelectSingleNode("tables/table/fields").InnerXml += "<Rank notnull=\"\">INTEGER</Rank>";
+                Assert.Throws<System.Data.SQLite.SQLiteException>(() => sqllite.Tables.Check(layout));
 
                 sqllite.Dispose();
                 sqllite.Delete();

@@ -114,8 +114,8 @@ namespace Database.GameDirectoryCreator
         {
             using (SQLLite sqllite = SQLLite_GameDirectoryCreator.Instance.SQLLite())
             {
-                // Insert returns rows affected, so false can mean either a failed statement or an
-                // empty field list.
+                // Insert returns rows affected, so false means an empty field list; a failed
+                // statement throws.
                 return sqllite.Insert("Games", game.ToFields()) != 0;
             }
         }

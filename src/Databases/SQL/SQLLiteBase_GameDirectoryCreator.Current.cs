@@ -89,7 +89,7 @@ namespace Databases.SQL
 
         /// <summary>
         /// The return value only says whether the first cell was non-null: 1 for a value and 0 for
-        /// no row. A failing query also returns 0, because its exception is swallowed.
+        /// no row. A failing query throws its exception to the caller.
         /// </summary>
         protected int callExecuteScalar(string query)
         {
@@ -108,7 +108,7 @@ namespace Databases.SQL
                 }
                 catch (Exception e)
                 {
-
+                    throw;
                 }
                 finally
                 {
@@ -132,8 +132,7 @@ namespace Databases.SQL
         }
 
         /// <summary>
-        /// Returns the rows affected, or 0 if the statement throws. Callers cannot tell a failure
-        /// apart from a statement that changed nothing.
+        /// Returns the rows affected. A failing statement throws its exception to the caller.
         /// </summary>
         protected int callExecuteNonQuery(string query)
         {
@@ -150,7 +149,7 @@ namespace Databases.SQL
                 }
                 catch (Exception e)
                 {
-
+                    throw;
                 }
                 finally
                 {

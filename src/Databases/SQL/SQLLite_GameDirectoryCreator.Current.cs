@@ -105,8 +105,8 @@ namespace Databases.SQL
 
         /// <summary>
         /// Maps the first row of the query result onto a new instance of T by matching column names
-        /// to public property names. Returns null when the connection cannot be opened, the query
-        /// fails or no row comes back, so null means "nothing found" as well as "error".
+        /// to public property names. Returns null when the connection cannot be opened or no row
+        /// comes back; a failing query or mapping throws its exception to the caller.
         /// </summary>
         public object Item(string query, Type T)
         {
@@ -155,7 +155,7 @@ namespace Databases.SQL
                                     else
                                     {
                                         if (dr[dc.ColumnName] != DBNull.Value)
-                                            pi.SetValue(obj, ToObject(pi.PropertyType.ToString(), dr[dc.ColumnName]), null);
+                                            pi.SetValue(obj, ToObject((Nullable.GetUnderlyingType(pi.PropertyType) ?? pi.PropertyType).ToString(), dr[dc.ColumnName]), null);
                                     }
                                 }
                             }
@@ -166,7 +166,7 @@ namespace Databases.SQL
                 }
                 catch (Exception e)
                 {
-
+                    throw;
                 }
                 finally
                 {
@@ -255,7 +255,7 @@ namespace Databases.SQL
                                                 else
                                                 {
                                                     if (dr[dc.ColumnName] != DBNull.Value)
-                                                        pi.SetValue(obj, ToObject(pi.PropertyType.ToString(), dr[dc.ColumnName]), null);
+                                                        pi.SetValue(obj, ToObject((Nullable.GetUnderlyingType(pi.PropertyType) ?? pi.PropertyType).ToString(), dr[dc.ColumnName]), null);
                                                 }
                                             }
                                         }
@@ -309,8 +309,8 @@ namespace Databases.SQL
 
         /// <summary>
         /// Takes the full type name, for example "System.Int32", and converts obj to that type.
-        /// Int64, Boolean, DateTime and nullable types fall to default and are returned
-        /// unconverted.
+        /// Callers pass the underlying type of a nullable property. Int64 and DateTime fall to
+        /// default and are returned unconverted.
         /// </summary>
         private object ToObject(string name, object obj)
         {
@@ -347,6 +347,9 @@ namespace Databases.SQL
                 case "System.Decimal":
                     retVal = System.Convert.ToDecimal(obj);
                     break;
+                case "System.Boolean":
+                    retVal = System.Convert.ToBoolean(obj);
+                    break;
                 default:
                     retVal = obj;
                     break;
@@ -356,8 +359,8 @@ namespace Databases.SQL
 
         /// <summary>
         /// Builds an INSERT from the given fields, using the live column types of the table to
-        /// decide quoting. Returns the number of rows affected, or 0 when there are no fields, the
-        /// table has no columns or the statement fails.
+        /// decide quoting. Returns the number of rows affected, or 0 when there are no fields or the
+        /// table has no columns; a failing statement throws.
         /// </summary>
         public int Insert(string tablename, System.Collections.Generic.List<Field> fields)
         {
@@ -390,7 +393,7 @@ namespace Databases.SQL
                         {
                             // A field whose name matches no table column still writes its comma
                             // but no value. The VALUES list then comes up short and the statement
-                            // fails, returning 0.
+                            // fails.
                             if (field.ColumnName.ToLower() == columns[j].Name.ToLower())
                             {
                                 if (columns[j].DataType == DataTypes.TEXT)
@@ -413,11 +416,11 @@ namespace Databases.SQL
                                 else if (columns[j].DataType != DataTypes.TEXT)
                                 {
                                     // An empty value in a non-TEXT column is written as 0. Other
-                                    // values go in unquoted through their ToString.
+                                    // values go in unquoted, formatted in the invariant culture.
                                     if (field.Data == null || field.Data.ToString().Length == 0)
                                         sb.Append(0);
                                     else
-                                        sb.Append(field.Data);
+                                        sb.Append(System.Convert.ToString(field.Data, System.Globalization.CultureInfo.InvariantCulture));
                                 }
                             }
                         }
@@ -467,8 +470,10 @@ namespace Databases.SQL
                                     }
 
                                 }
+                                else if (field.Data == null || field.Data.ToString().Length == 0)
+                                    sb.Append(0);
                                 else
-                                    sb.Append(field.Data);
+                                    sb.Append(System.Convert.ToString(field.Data, System.Globalization.CultureInfo.InvariantCulture));
                             }
                         }
                     }

@@ -39,8 +39,8 @@ namespace Databases.SQL
         /// <summary>
         /// Reads the &lt;tables&gt;&lt;table
         /// name="..."&gt;&lt;fields&gt;&lt;Col&gt;type&lt;/Col&gt;... layout, creates missing
-        /// tables and adds missing columns to existing ones. Any error stops the rest of the schema
-        /// without telling the caller.
+        /// tables and adds missing columns to existing ones. A table element with no fields is
+        /// skipped. Any error stops the rest of the schema and is thrown to the caller.
         /// </summary>
         public void Check(System.Xml.XmlDocument xmlfile)
         {
@@ -67,9 +67,7 @@ namespace Databases.SQL
                                 if (table.HasChildNodes)
                                 {
                                     System.Xml.XmlNode fields = table.SelectSingleNode("fields");
-                                    // A table element with children but no <fields> child makes
-                                    // fields null. The exception this throws ends the whole run.
-                                    if (fields.HasChildNodes)
+                                    if (fields != null && fields.HasChildNodes)
                                     {
                                         for (int i = 0; i < fields.ChildNodes.Count; i++)
                                         {
@@ -108,7 +106,7 @@ namespace Databases.SQL
                                                         ColumnAttributes += 2;
                                                     else if (ColumnAttribute.ToLower() == "collatenocase")
                                                         ColumnAttributes += 4;
-                                                    else if (ColumnAttribute.ToLower() == "Size")
+                                                    else if (ColumnAttribute.ToLower() == "size")
                                                         ColumnSize = int.Parse(xmlattr.Value);
                                                 }
                                             }
@@ -137,6 +135,7 @@ namespace Databases.SQL
             }
             catch (Exception e)
             {
+                throw;
             }
         }
 
@@ -196,10 +195,8 @@ namespace Databases.SQL
                     for (int j = 0; j < exists.Count; j++)
                     {
                         Column column = exists[j];
-                        // The name match here is case-sensitive, unlike the one in Insert. A
-                        // column written in a different case is treated as new, and adding it then
-                        // fails.
-                        if (column.Name == columns[i].Name)
+                        // Column matching here ignores case, the same as in Insert.
+                        if (string.Compare(column.Name, columns[i].Name, true) == 0)
                         {
                             index = exists.IndexOf(column);
                             break;
