@@ -342,10 +342,8 @@ namespace Forms
             catch (Exception ex)
             {
                 // Falls back to the inner exception only when the outer message is empty; the
-                // exception is rethrown afterwards, so the message box below is shown only on
-                // success.
+                // message box below then shows the error in place of the success message.
                 Message = !string.IsNullOrEmpty(ex.Message) ? ex.Message : ex.InnerException.Message;
-                throw;
             }
             using (Dialogs.MessageBox MyMB = new Dialogs.MessageBox())
             {

@@ -81,6 +81,22 @@ namespace GameDirectoryCreator.Tests
             }
         }
 
+        [Fact]
+        public void Create_FolderCannotBeMade_ShowsTheErrorInsteadOfSuccess()
+        {
+            InsertGames();
+            using (HomeFolder parent = new HomeFolder())
+            using (FrmMain form = ShowMain())
+            {
+                parent.Put("A500", "a file where the machine folder goes");
+
+                string message = Assert.Single(Click(form, "BtnCreate", parent.Name));
+
+                Assert.Contains("A500", message);
+                Assert.DoesNotContain("successfully", message);
+            }
+        }
+
         [Theory]
         [InlineData(true, new[] { "#", "#/1943", "A", "A/Alpha", "B", "B/Beta" })]
         [InlineData(false, new[] { "1943", "Alpha", "Beta" })]
