@@ -12,7 +12,8 @@ namespace Shared
 
     #region stream to bitmap
     /// <summary>
-    /// Returns null when no embedded resource has the given name.
+    /// Returns null when no embedded resource has the given name. The bitmap reads from a copy
+    /// of the resource stream, which stays open for the bitmap's lifetime.
     /// </summary>
     private static Bitmap GetBitmap(string PathAndFileName)
     {
@@ -21,7 +22,9 @@ namespace Shared
       imageStream = Assembly.GetExecutingAssembly().GetManifestResourceStream(PathAndFileName);
       if (imageStream != null)
       {
-        image = new Bitmap(imageStream);
+        MemoryStream memoryStream = new MemoryStream();
+        imageStream.CopyTo(memoryStream);
+        image = new Bitmap(memoryStream);
         imageStream.Close();
         imageStream.Dispose();
       }
