@@ -24,7 +24,7 @@ namespace Forms
         {
             InitializeComponent();
         }
-        private void Form1_Load(object sender, EventArgs e)
+        private void FrmMain_Load(object sender, EventArgs e)
         {
             this.Text = string.Format("{0} {1}", Global.AppName, Global.AppVersion);
             
@@ -35,7 +35,7 @@ namespace Forms
                 sql.Tables.Check(Resources.XML(@"Resources.tables.xml"));
             }
         }
-        private void Form1_Shown(object sender, EventArgs e)
+        private void FrmMain_Shown(object sender, EventArgs e)
         {
                        
         }
@@ -73,8 +73,8 @@ namespace Forms
 
             string SourcePath;
             string DestPath;
-            bool PipesFolder = false;
-            bool FlatFolder = false;
+            bool MachineFolder = false;
+            bool LetterFolder = false;
             string[] subDirs = null;
 
             // One dialog object is reused for both prompts; cancelling either one aborts the copy
@@ -101,27 +101,27 @@ namespace Forms
                 string HardwareFolder = string.Format("{0}\\{1}", SourcePath, Hardware.MachineName);
                 if(Directory.Exists(HardwareFolder))
                 {
-                    PipesFolder = true;
+                    MachineFolder = true;
                     break;
                 }
             }
 
-            if(!PipesFolder)
+            if(!MachineFolder)
             {
                 foreach(string category in mCategories)
                 {
                     string CategoryFolder = string.Format("{0}\\{1}", SourcePath, category);
                     if (Directory.Exists(CategoryFolder))
                     {
-                        FlatFolder = true;
+                        LetterFolder = true;
                         break;
                     }
                 }
 
             }
 
-            //pipes folder
-            if (PipesFolder)
+            //machine folders
+            if (MachineFolder)
             {
                 foreach (HardwareItem Hardware in HardwareItems)
                 {
@@ -172,7 +172,7 @@ namespace Forms
                     }
                 }
             }
-            else if (FlatFolder)
+            else if (LetterFolder)
             {
                 foreach (string category in mCategories)
                 {
