@@ -18,8 +18,7 @@ namespace Shared
     private static Bitmap GetBitmap(string PathAndFileName)
     {
       Bitmap image = null;
-      Stream imageStream = null;
-      imageStream = Assembly.GetExecutingAssembly().GetManifestResourceStream(PathAndFileName);
+      Stream imageStream = Assembly.GetExecutingAssembly().GetManifestResourceStream(PathAndFileName);
       if (imageStream != null)
       {
         MemoryStream memoryStream = new MemoryStream();

@@ -215,18 +215,14 @@ namespace Databases.SQL
             if (Connection() != null && Connection().State == System.Data.ConnectionState.Open)
             {
                 System.Collections.Generic.List<object> list = new System.Collections.Generic.List<object>();
-                System.Data.SQLite.SQLiteCommand cmd = null;
                 System.Reflection.PropertyInfo pi = null;
                 System.Data.SQLite.SQLiteDataAdapter da = null;
-                System.Data.DataSet ds = new System.Data.DataSet("Blank");
+                System.Data.DataSet ds = null;
                 System.Data.DataTable dt = null;
                 System.Data.DataRow dr = null;
                 System.Data.DataColumn dc = null;
                 try
                 {
-                    cmd = new System.Data.SQLite.SQLiteCommand(query, Connection());
-                    // The adapter is built from the query text and the connection, so cmd above is
-                    // created only to be disposed again.
                     da = new System.Data.SQLite.SQLiteDataAdapter(query, Connection());
                     ds = new System.Data.DataSet("Blank");
                     da.Fill(ds, "Blank");
@@ -296,11 +292,6 @@ namespace Databases.SQL
                     {
                         da.Dispose();
                         da = null;
-                    }
-                    if (cmd != null)
-                    {
-                        cmd.Dispose();
-                        cmd = null;
                     }
                 }
             }

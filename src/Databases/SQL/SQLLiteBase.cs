@@ -42,7 +42,7 @@ namespace Databases.SQL
             {
                 // This reports true once a connection object exists, even if that connection has
                 // since been closed.
-                return mConnection != null ? true : false;
+                return mConnection != null;
             }
         }
 

@@ -146,7 +146,6 @@ namespace Databases.SQL
         public void Create(string TableName, System.Collections.Generic.List<Column> Columns)
         {
             string query = "CREATE TABLE " + TableName + " (";
-            int i;
             for (int j = 0; j < Columns.Count; j++)
             {
                 Column column = Columns[j];
@@ -175,7 +174,7 @@ namespace Databases.SQL
                     query += ",";
             }
             query += ")";
-            i = mSQLLite.ExecuteNonQuery(query);
+            mSQLLite.ExecuteNonQuery(query);
         }
 
         /// <summary>
