@@ -155,7 +155,7 @@ namespace Databases.SQL
                                     else
                                     {
                                         if (dr[dc.ColumnName] != DBNull.Value)
-                                            pi.SetValue(obj, ToObject((Nullable.GetUnderlyingType(pi.PropertyType) ?? pi.PropertyType).ToString(), dr[dc.ColumnName]), null);
+                                            pi.SetValue(obj, ToObject(pi.PropertyType, dr[dc.ColumnName]), null);
                                     }
                                 }
                             }
@@ -251,7 +251,7 @@ namespace Databases.SQL
                                                 else
                                                 {
                                                     if (dr[dc.ColumnName] != DBNull.Value)
-                                                        pi.SetValue(obj, ToObject((Nullable.GetUnderlyingType(pi.PropertyType) ?? pi.PropertyType).ToString(), dr[dc.ColumnName]), null);
+                                                        pi.SetValue(obj, ToObject(pi.PropertyType, dr[dc.ColumnName]), null);
                                                 }
                                             }
                                         }
@@ -299,14 +299,14 @@ namespace Databases.SQL
         }
 
         /// <summary>
-        /// Takes the full type name, for example "System.Int32", and converts obj to that type.
-        /// Callers pass the underlying type of a nullable property. Int64 and DateTime fall to
-        /// default and are returned unconverted.
+        /// Converts obj to the given type, or to the underlying type of a nullable one, by its full
+        /// name, for example "System.Int32". Int64 and DateTime fall to default and are returned
+        /// unconverted.
         /// </summary>
-        private object ToObject(string name, object obj)
+        private object ToObject(Type type, object obj)
         {
             object retVal;
-            switch (name)
+            switch ((Nullable.GetUnderlyingType(type) ?? type).ToString())
             {
                 case "System.Byte":
                     retVal = System.Convert.ToByte(obj);
