@@ -164,10 +164,6 @@ namespace Databases.SQL
                         }
                     }
                 }
-                catch (Exception e)
-                {
-                    throw;
-                }
                 finally
                 {
                     if (dc != null)

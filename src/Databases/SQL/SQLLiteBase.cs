@@ -106,10 +106,6 @@ namespace Databases.SQL
                     // still counts as 1.
                     retVal = cmd.ExecuteScalar() == null ? 0 : 1;
                 }
-                catch (Exception e)
-                {
-                    throw;
-                }
                 finally
                 {
                     if (cmd != null)
@@ -146,10 +142,6 @@ namespace Databases.SQL
                 {
                     cmd = new System.Data.SQLite.SQLiteCommand(query, mConnection);
                     retVal = cmd.ExecuteNonQuery();
-                }
-                catch (Exception e)
-                {
-                    throw;
                 }
                 finally
                 {
